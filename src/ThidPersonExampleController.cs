@@ -16,13 +16,14 @@ public class ThidPersonExampleController : MonoBehaviour
 
     public void Update()
     {
-        Vector3 movement = new Vector3(CnInputManager.GetAxis("Horizontal"), CnInputManager.GetAxis("Vertical"));
+        Vector3 movement = new Vector3(CnInputManager.GetAxis("Horizontal"), 0f, CnInputManager.GetAxis("Vertical"));
         Vector3 velocity = Vector3.zero;
 
         // Input under about 0.03 in length (squared 0.001) is ignored so a resting stick never
         // turns the character.
         if (movement.sqrMagnitude > 0.001f)
         {
+            velocity = movement;
             velocity.y = 0;
             velocity.Normalize();
             _transform.forward = velocity;
