@@ -27,6 +27,15 @@ public class JobTests
     static GameScript Game => Get<GameScript>("Game");
     int Count(string line) => output.ToString().Split('\n').Count(l => l.Trim() == line);
 
+    // No interstitial within the first seconds, then exactly one in the seconds after.
+    void InterstitialBetween(float first, float after)
+    {
+        Host.Do("wait " + first.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        Assert.Equal(0, Count("Interstitial shown"));
+        Host.Do("wait " + after.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        Assert.Equal(1, Count("Interstitial shown"));
+    }
+
     // Starts the game, then loads the level scene with that level, as the menu's loading does.
     static void Level(int level)
     {
@@ -215,10 +224,7 @@ public class JobTests
         Assert.True(Shown("PausePanel"));
         Assert.False(Shown("ControlPanel"));
         string clock = Get<Text>("Time").text;
-        Host.Do("wait 1.7");
-        Assert.Equal(0, Count("Interstitial shown"));
-        Host.Do("wait 0.2");
-        Assert.Equal(1, Count("Interstitial shown"));
+        InterstitialBetween(1.7f, 0.2f);
         Assert.Equal(clock, Get<Text>("Time").text);
         Host.Do("tap Resume");
         Assert.False(Shown("PausePanel"));
@@ -237,10 +243,7 @@ public class JobTests
         Host.Do("wait 0.1");
         Assert.Equal(2, Game.level);
         Host.Do("kill 1");
-        Host.Do("wait 8");
-        Assert.Equal(0, Count("Interstitial shown"));
-        Host.Do("wait 0.3");
-        Assert.Equal(1, Count("Interstitial shown"));
+        InterstitialBetween(8f, 0.3f);
     }
 
     [Fact]
@@ -250,10 +253,7 @@ public class JobTests
         Host.Do("hurt 100");
         Host.Do("wait 0.1");
         Assert.True(Shown("FailedPanel"));
-        Host.Do("wait 7.9");
-        Assert.Equal(0, Count("Interstitial shown"));
-        Host.Do("wait 0.2");
-        Assert.Equal(1, Count("Interstitial shown"));
+        InterstitialBetween(7.9f, 0.2f);
         Host.Do("tap Retry");
         Host.Do("wait 0.1");
         Assert.Equal(3, Game.level);
@@ -312,10 +312,7 @@ public class JobTests
         PlayerPrefs.SetInt("reklamStartBasilacakMi", 6);
         Level(1);
         Assert.Equal(7, PlayerPrefs.GetInt("reklamStartBasilacakMi", 0));
-        Host.Do("wait 3.9");
-        Assert.Equal(0, Count("Interstitial shown"));
-        Host.Do("wait 0.2");
-        Assert.Equal(1, Count("Interstitial shown"));
+        InterstitialBetween(3.9f, 0.2f);
     }
 
     [Fact]
