@@ -97,6 +97,15 @@ public class MenuScript : MonoBehaviour {
 	
 	public float startTime;
 	float journeyLength;
+	bool escapeDown;
+	
+	// Key-down holds for one rendered frame, and a frame may run no fixed step, so the press is
+	// kept until the next FixedUpdate reads it.
+	void Update()
+	{
+		if(Input.GetKeyDown(KeyCode.Escape))
+			escapeDown = true;
+	}
 	
 	void FixedUpdate()
 	{
@@ -127,7 +136,7 @@ public class MenuScript : MonoBehaviour {
 		}
 		else
 		{
-			if(Input.GetKeyDown(KeyCode.Escape))
+			if(escapeDown)
 			{
 				
 				isBackClick = true;
@@ -153,6 +162,7 @@ public class MenuScript : MonoBehaviour {
 				
 			}
 		}
+		escapeDown = false;
 		
 		// Every sniper model is hidden on each step and only the chosen one is shown again, so
 		// exactly one is visible.

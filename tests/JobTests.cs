@@ -62,6 +62,7 @@ public class JobTests
         Host.Do("tap More");
         Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=YOUR_COMPANY", output.ToString());
         Host.Do("key Escape");
+        Host.Do("wait 0.02");
         Assert.True(Engine.quit);
         Engine.quit = false;
         Host.Do("tap Quit");
@@ -78,6 +79,7 @@ public class JobTests
         Assert.False(Shown("MainPanel"));
         Assert.InRange(Vector3.Distance(Find("Soldier").transform.position, Find("LevelSpot").transform.position), 0f, 4.9f);
         Host.Do("key Escape");
+        Host.Do("wait 0.02");
         Assert.True(Shown("MainPanel"));
         Assert.False(Shown("LevelPanel"));
         Get<StoreScript>("Menu").showSniper = 1;
