@@ -40,7 +40,7 @@ public class GameScript : MonoBehaviour {
 
 	void Awake()
 	{
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // The level number is 1-based, so levels[level - 1] is the level that is active.
         level = PlayerPrefs.GetInt("level", 1);
 

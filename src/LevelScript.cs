@@ -10,9 +10,6 @@ public class LevelScript : MonoBehaviour {
 	public RectTransform textHold;
 	public RectTransform textOpen;
 
-	RectTransform tH;
-	RectTransform tO;
-
 	public GameObject[,] buttonObj;
 
 	public GameObject levelPanel;
@@ -54,9 +51,6 @@ public class LevelScript : MonoBehaviour {
 			PlayerPrefsX.SetBoolArray("levelControl", levelList);
 		}
 		
-		
-		tH=textHold;
-		tO=textOpen;
 		
 		// levelCount becomes the index of the first locked level. If every level is unlocked, it
 		// keeps its earlier value.
@@ -100,7 +94,7 @@ public class LevelScript : MonoBehaviour {
 			for(int k=0; k<buttonObj.GetLength(1);k++){
 				// Worked example: page 2, button 3 gives index 21, which is labelled "22. Level".
 				int index_level = i*9+k;
-				RectTransform tap = (RectTransform)buttonObj[i,k].transform.GetChild(0).transform;
+				RectTransform tap = (RectTransform)buttonObj[i,k].transform.GetChild(0);
 				
 				buttonObj[i,k].transform.GetChild(0).GetComponent<Text>().text = (index_level+1) + ". Level";
 				if(levelList[index_level] == true)
@@ -110,8 +104,8 @@ public class LevelScript : MonoBehaviour {
 					buttonObj[i,k].GetComponent<Button>().onClick.AddListener(() => openLevelButton(index_level));
 				
 					
-					tap.anchorMin = tO.anchorMin;
-					tap.anchorMax = tO.anchorMax;
+					tap.anchorMin = textOpen.anchorMin;
+					tap.anchorMax = textOpen.anchorMax;
 					
 					buttonObj[i,k].GetComponent<Image>().sprite = openCloseSprite[1];
 					buttonObj[i,k].transform.GetChild(0).GetComponent<Text>().color = Color.black;
@@ -121,8 +115,8 @@ public class LevelScript : MonoBehaviour {
 					buttonObj[i,k].GetComponent<Button>().onClick.AddListener(() => holdLevelButton());
 					
 					
-					tap.anchorMin = tH.anchorMin;
-					tap.anchorMax = tH.anchorMax;
+					tap.anchorMin = textHold.anchorMin;
+					tap.anchorMax = textHold.anchorMax;
 					
 					buttonObj[i,k].GetComponent<Image>().sprite = openCloseSprite[0];
 					buttonObj[i,k].transform.GetChild(0).GetComponent<Text>().color = Color.white;

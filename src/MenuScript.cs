@@ -11,7 +11,7 @@ public class MenuScript : MonoBehaviour {
     public GameObject[] panel;
     void Start()
     {
-        UnityEngine.Screen.sleepTimeout = (int) UnityEngine.SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         _menuState=menuState.mainMenu;
 		killsoldierSniper();
 		startTime = Time.time;
@@ -339,7 +339,7 @@ public class MenuScript : MonoBehaviour {
 			time += sec.ToString();
 		}
 		
-		return string.Empty + time;
+		return time;
 	}
 	
 	public string developerName = "YOUR_COMPANY";
