@@ -45,8 +45,8 @@ public class AdManager : MonoBehaviour
         case ShowResult.Finished:
             // Only a finished video grants the reward; a scene object tagged "MM" with DontDestroy
             // must exist.
-            GameObject mainMen = GameObject.FindGameObjectWithTag ("MM");
-            mainMen.GetComponent<DontDestroy> ().RekWon ();
+            GameObject mainMenu = GameObject.FindGameObjectWithTag ("MM");
+            mainMenu.GetComponent<DontDestroy> ().RekWon ();
             Debug.Log ("Ad Played till the end");
             break;
         case ShowResult.Skipped:

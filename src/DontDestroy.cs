@@ -53,9 +53,9 @@ public class DontDestroy : MonoBehaviour
         if (RekW == 15)
         {
             RekW = 0;
-            int scorex = PlayerPrefs.GetInt("points", 0);
-            scorex += 10000;
-            PlayerPrefs.SetInt("points", scorex);
+            int points = PlayerPrefs.GetInt("points", 0);
+            points += 10000;
+            PlayerPrefs.SetInt("points", points);
             // Needs an AudioSource on this object.
             AudioSource asc = GetComponent<AudioSource>();
             asc.Play();

@@ -69,9 +69,9 @@ public class GameScript : MonoBehaviour {
         // Holds 36 unlock flags. Index n unlocks level n + 1, so levelList[level] is the flag for
         // the next level.
         levelList = PlayerPrefsX.GetBoolArray("levelControl", false, 36);
-        // a is the column read from gameFact. Levels 1 to 3 use column 0, level 4 uses column 1,
+        // The column read from gameFact. Levels 1 to 3 use column 0, level 4 uses column 1,
         // and level 8 uses column 2.
-        int a = Mathf.FloorToInt(level / 4f);
+        int column = Mathf.FloorToInt(level / 4f);
         // The mission type comes from level % 4. A result of 2 means one target. 1 means a
         // distance from row 0. 3 means a kill count from row 2 with camera preset 1. 0 means a
         // tanker count from row 1.
@@ -83,19 +83,19 @@ public class GameScript : MonoBehaviour {
         }
         else if (level % 4 == 1)
         {
-            killTotalEnemy = gameDesc.gameFact[0, a];
+            killTotalEnemy = gameDesc.gameFact[0, column];
             asc.PresetIndex = -1;
             asc.RandomIndex = true;
         }
         else if (level % 4 == 3)
         {
-            killTotalEnemy = gameDesc.gameFact[2, a];
+            killTotalEnemy = gameDesc.gameFact[2, column];
             asc.PresetIndex = 1;
             asc.RandomIndex = false;
         }
         else if (level % 4 == 0)
         {
-            killTotalEnemy = gameDesc.gameFact[1, a];
+            killTotalEnemy = gameDesc.gameFact[1, column];
             asc.PresetIndex = -1;
             asc.RandomIndex = true;
         }
@@ -149,8 +149,8 @@ public class GameScript : MonoBehaviour {
             // called only once per scene load.
             if (!playedAd)
             {
-                GameObject dr = GameObject.FindGameObjectWithTag("MM");
-                dr.GetComponent<DontDestroy>().DeathTracker();
+                GameObject mainMenu = GameObject.FindGameObjectWithTag("MM");
+                mainMenu.GetComponent<DontDestroy>().DeathTracker();
             }
             playedAd = true;
 			isGameFailed = true;

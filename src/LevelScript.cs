@@ -94,7 +94,7 @@ public class LevelScript : MonoBehaviour {
 			for(int k=0; k<buttonObj.GetLength(1);k++){
 				// Worked example: page 2, button 3 gives index 21, which is labelled "22. Level".
 				int index_level = i*9+k;
-				RectTransform tap = (RectTransform)buttonObj[i,k].transform.GetChild(0);
+				RectTransform label = (RectTransform)buttonObj[i,k].transform.GetChild(0);
 				
 				buttonObj[i,k].transform.GetChild(0).GetComponent<Text>().text = (index_level+1) + ". Level";
 				if(levelList[index_level] == true)
@@ -104,8 +104,8 @@ public class LevelScript : MonoBehaviour {
 					buttonObj[i,k].GetComponent<Button>().onClick.AddListener(() => openLevelButton(index_level));
 				
 					
-					tap.anchorMin = textOpen.anchorMin;
-					tap.anchorMax = textOpen.anchorMax;
+					label.anchorMin = textOpen.anchorMin;
+					label.anchorMax = textOpen.anchorMax;
 					
 					buttonObj[i,k].GetComponent<Image>().sprite = openCloseSprite[1];
 					buttonObj[i,k].transform.GetChild(0).GetComponent<Text>().color = Color.black;
@@ -115,8 +115,8 @@ public class LevelScript : MonoBehaviour {
 					buttonObj[i,k].GetComponent<Button>().onClick.AddListener(() => holdLevelButton());
 					
 					
-					tap.anchorMin = textHold.anchorMin;
-					tap.anchorMax = textHold.anchorMax;
+					label.anchorMin = textHold.anchorMin;
+					label.anchorMax = textHold.anchorMax;
 					
 					buttonObj[i,k].GetComponent<Image>().sprite = openCloseSprite[0];
 					buttonObj[i,k].transform.GetChild(0).GetComponent<Text>().color = Color.white;
@@ -125,7 +125,7 @@ public class LevelScript : MonoBehaviour {
 			
 				// The offsets are set to zero so the label fills the anchors copied from the
 				// template.
-				tap.offsetMax = tap.offsetMin = new Vector2(0, 0);
+				label.offsetMax = label.offsetMin = new Vector2(0, 0);
 				
 				}
 		}

@@ -73,8 +73,8 @@ public class PanelControl : MonoBehaviour {
 
             if (!playedAd)
             {
-                GameObject dr = GameObject.FindGameObjectWithTag("MM");
-                dr.GetComponent<DontDestroy>().DeathAds();
+                GameObject mainMenu = GameObject.FindGameObjectWithTag("MM");
+                mainMenu.GetComponent<DontDestroy>().DeathAds();
             }
             playedAd = true;
 

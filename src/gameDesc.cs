@@ -1,5 +1,5 @@
 /// <summary>
-/// Level data for levels 1 to 36. The column of gameFact is a = floor(level / 4). Row 0 is the
+/// Level data for levels 1 to 36. The column of gameFact is floor(level / 4). Row 0 is the
 /// shooting distance in metres (level % 4 == 1), row 1 the tankers to destroy (level % 4 == 0),
 /// and row 2 the kills (level % 4 == 3). levelDesc[level - 1] is the mission text of each level.
 /// </summary>
