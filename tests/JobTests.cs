@@ -1,5 +1,5 @@
-// One short test for each job in shared/JOBS.md, through the host example's scenes and commands,
-// then tests of the rules that the jobs rest on.
+// One short test for each thing the game offers, through the host example's scenes and commands,
+// then tests of the rules that those rest on.
 using System;
 using System.Collections.Generic;
 using System.IO;
